@@ -1,0 +1,11 @@
+using System;
+
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}
