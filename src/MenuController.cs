@@ -38,7 +38,7 @@ public class MenuController : MonoBehaviour {
 		//obtener el personaje actual y comprobar si cambió, para actualizar la imagen del personaje
 		//en la escena
 		characterSaved = PlayerPrefs.GetInt ("characterPlayer", characterSaved);
-		if (GameController.gameState == GameStates.START || GameController.gameState == GameStates.SELECTCHARACTER) {
+		if (GameController.gameState == GameStates.MAINMENU || GameController.gameState == GameStates.SELECTCHARACTER) {
 			if (changeOfCharacter == true) {
 				ChangePlayer ();
 			}
