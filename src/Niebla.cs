@@ -24,7 +24,7 @@ public class Niebla : MonoBehaviour {
 			niebla.color += new Color (1f, 1f, 1f, 0.5F * Time.deltaTime);
 		}
 
-		if (niebla.color.a >= 1f) {
+		if (iniciarNeblina && niebla.color.a >= 1f) {
 			iniciarNeblina = false;
 			gameController.CallGameOver ();
 			player.GameOverCall ();
