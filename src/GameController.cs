@@ -178,6 +178,8 @@ public class GameController : MonoBehaviour {
 			} else {
 				showGift = false;
 			}
+			// Fills the game-over screen once the gift and video offers for this game over are known.
+			GameOverController.Instancie.SetGameOver ();
 
 
 			State ("MAINMENU", false);
@@ -283,7 +285,6 @@ public class GameController : MonoBehaviour {
 		Enemy.movement = false;
 		Energy.movement = false;
 		Diamond.movement = false;
-		GameOverController.Instancie.SetGameOver ();
 
 		StartCoroutine (callgameover());
 	}
