@@ -1,6 +1,7 @@
 // The game's start: plays Unity's part. It loads scene 0 (which loads the game, scene 1), then runs one
 // command a line from standard input and prints the screen after each; at the end it saves PlayerPrefs.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,7 +22,7 @@ public static class Commands
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         if (words[0] == "tap" && words.Length == 1) Engine.Tap();
-        else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out var seconds)) Engine.Run(seconds);
+        else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) Engine.Run(seconds);
         else if (words[0] != "click" || words.Length < 3 || !Click(words[1].Split('#'), words[2], words.Skip(3).ToArray()))
         {
             Console.WriteLine("cannot read: " + line);
