@@ -42,15 +42,21 @@ namespace GooglePlayGames
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (signedIn) best[board] = Math.Max(score, best.GetValueOrDefault(board));
-            if (signedIn) Console.WriteLine($"Play Games: score {score} reported to {board}, best {best[board]}");
+            if (signedIn)
+            {
+                best[board] = Math.Max(score, best.GetValueOrDefault(board));
+                Console.WriteLine($"Play Games: score {score} reported to {board}, best {best[board]}");
+            }
             callback(signedIn);
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            if (signedIn) achievements[achievementID] = Math.Max(progress, achievements.GetValueOrDefault(achievementID));
-            if (signedIn) Console.WriteLine($"Play Games: achievement {achievementID} at {achievements[achievementID]}%");
+            if (signedIn)
+            {
+                achievements[achievementID] = Math.Max(progress, achievements.GetValueOrDefault(achievementID));
+                Console.WriteLine($"Play Games: achievement {achievementID} at {achievements[achievementID]}%");
+            }
             callback(signedIn);
         }
 
