@@ -39,7 +39,7 @@ public class CreateCharacterList : MonoBehaviour {
 		// Builds one button per entry under the content panel.
 		foreach (Item i in itemList) {
 
-			GameObject newButton = Instantiate (characterButton) as GameObject;
+			GameObject newButton = Instantiate (characterButton);
 			character = newButton.GetComponent<CharacterButton> ();
 
 			character.nameCharacter = i.Name;

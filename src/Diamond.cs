@@ -55,7 +55,7 @@ public class Diamond : MonoBehaviour {
     }
 
     void CreateText(string text) {
-        GameObject obj = (GameObject)Instantiate(textObject);
+        GameObject obj = Instantiate(textObject);
         diamontText = obj.GetComponent<CountText>();
         diamontText.CreateText(text, diamontText.GetComponent<UnityEngine.UI.Text>().color);
         // false keeps the prefab's local layout under the canvas.

@@ -52,7 +52,7 @@ public class Energy : MonoBehaviour {
     }
 
     void CreateText(string text) {
-        GameObject obj = (GameObject)Instantiate(CollectItemText);
+        GameObject obj = Instantiate(CollectItemText);
         energyText = obj.GetComponent<CountText>();
         // Always white, unlike Diamond, which keeps the prefab's text colour.
         energyText.CreateText(text, Color.white);

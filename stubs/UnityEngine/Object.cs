@@ -36,10 +36,10 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
 
         // Copies a game object with its children and components; references inside the copy point at the copies.
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            var copy = Copy((GameObject)original, null, map);
+            var copy = Copy(original as GameObject, null, map);
             copy.name = original.name + "(Clone)";
             foreach (var component in map.Values.OfType<Component>())
                 for (var type = component.GetType(); type != typeof(Object); type = type.BaseType)
@@ -47,7 +47,7 @@ namespace UnityEngine
                         if (field.GetValue(component) is Object target && map.TryGetValue(target, out var mapped))
                             field.SetValue(component, mapped);
             Engine.Wake(copy);
-            return copy;
+            return copy as T;
         }
 
         static GameObject Copy(GameObject original, Transform parent, Dictionary<Object, Object> map)
