@@ -151,17 +151,17 @@ public class GameController : MonoBehaviour {
 				PlayerPrefs.SetInt ("InterstitialCount", PlayerPrefs.GetInt ("InterstitialCount") + 1);
 
 				// interstitial
-				int magicNumber = 6;
+				int interstitialInterval = 6;
 				// Shows an interstitial on every 6th game over, e.g. games 6, 12, 18.
-				if (PlayerPrefs.GetInt ("InterstitialCount") % magicNumber == 0) {
+				if (PlayerPrefs.GetInt ("InterstitialCount") % interstitialInterval == 0) {
 					Heyzap.HZInterstitialAd.Show();
 				}
 
 				// Video
 				PlayerPrefs.SetInt ("VideoCount", PlayerPrefs.GetInt ("VideoCount") + 1);
-				int magicVideoNumber = 3;
+				int videoInterval = 3;
 				// Offers a video ad on every 3rd game over.
-				if (PlayerPrefs.GetInt ("VideoCount") % magicVideoNumber == 0) {
+				if (PlayerPrefs.GetInt ("VideoCount") % videoInterval == 0) {
 					showVideoAd = true;
 				} else {
 					showVideoAd = false;
@@ -171,9 +171,9 @@ public class GameController : MonoBehaviour {
 			}
 
 			PlayerPrefs.SetInt ("GameOverCount", PlayerPrefs.GetInt ("GameOverCount") + 1);
-			int magic = 20;
+			int giftInterval = 20;
 			// Offers a gift on every 20th game over, whether or not ads are removed.
-			if (PlayerPrefs.GetInt ("GameOverCount") % magic == 0) {
+			if (PlayerPrefs.GetInt ("GameOverCount") % giftInterval == 0) {
 				showGift = true;
 			} else {
 				showGift = false;
